@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Every hook is empty and the index is ignored.
+/// </summary>
+public class Loading : IGameState 
+{
+
+
+	public void Initialize(int index)
+	{
+
+
+	}
+
+	#region IGameState implementation
+	
+
+	//Called when the state enters
+	public void OnEnter ()
+	{
+	
+	}
+	
+	//Called when the state exits
+	public void OnExit ()
+	{
+
+	}
+	
+	//Called every frame
+	public void Update ()
+	{
+	
+	}
+	
+	#endregion
+}
