@@ -74,6 +74,7 @@ public class GamePlayController : MonoBehaviour
 	public void ReturntoMainMenu ()
 	{
 		Application.LoadLevel(0);
+		Time.timeScale = 1;
 	}
 
 	public void GameReplay ()
