@@ -56,21 +56,20 @@ static class Program
 	static void Send(string line)
 	{
 		string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length < 2)
+		bool touch = words.Length > 1 && (words[1] == "OnCollisionEnter" || words[1] == "OnTriggerEnter");
+		if (words.Length < (touch ? 3 : 2))
 		{
-			Console.WriteLine("Type: OBJECT MESSAGE [ARGUMENT]");
+			Console.WriteLine("Type: OBJECT MESSAGE [ARGUMENT]; a touch names the object touched");
 			return;
 		}
 		GameObject target = GameObject.Find(words[0]);
-		GameObject other = words.Length == 3 ? GameObject.Find(words[2]) : null;
-		if (target == null)
-			Console.WriteLine("No active object named " + words[0]);
+		GameObject other = touch ? GameObject.Find(words[2]) : null;
+		if (target == null || touch && other == null)
+			Console.WriteLine("No active object named " + (target == null ? words[0] : words[2]));
+		else if (touch)
+			target.SendMessage(words[1], words[1] == "OnCollisionEnter" ? new Collision { gameObject = other } : other.GetComponent<Collider>());
 		else if (words.Length == 2)
 			target.SendMessage(words[1]);
-		else if (words[1] == "OnCollisionEnter" && other != null)
-			target.SendMessage(words[1], new Collision { gameObject = other });
-		else if (words[1] == "OnTriggerEnter" && other != null)
-			target.SendMessage(words[1], other.GetComponent<Collider>());
 		else
 			target.SendMessage(words[1], words[2]);
 	}
@@ -145,7 +144,7 @@ static class Program
 		for (int i = 0; i < 4; i++)
 			selection.cars[i] = Make("Car" + (i + 1), i == 0);
 		selection.nextButton = Make("NextButton");
-		selection.previousButton = Make("PreviousButton", false);
+		selection.previousButton = Make("PreviousButton");
 		selection.speedSlider = Add<Slider>("SpeedSlider");
 		selection.energySlider = Add<Slider>("EnergySlider");
 		selection.rechargeSlider = Add<Slider>("RechargeSlider");

@@ -268,24 +268,11 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-
-		public Quaternion(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
 	}
 
 	public class Texture : Object { }
