@@ -45,8 +45,9 @@ public class AdmobVNTIS_Interstitial : MonoBehaviour
 
 	public static void _showInterstitialImmediately()
 	{
-		if (_get() != null)
-			_get().showInterstitial();
+		AdmobVNTIS_Interstitial interstitial = _get();
+		if (interstitial != null)
+			interstitial.showInterstitial();
 	}
 
 	public void showInterstitial()

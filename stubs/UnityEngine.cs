@@ -45,7 +45,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			Owner(target).kept = true;
+			(target as GameObject ?? ((Component)target).gameObject).kept = true;
 		}
 
 		public static Object FindObjectOfType(System.Type type)
@@ -60,11 +60,6 @@ namespace UnityEngine
 		internal Object CopyFields()
 		{
 			return (Object)MemberwiseClone();
-		}
-
-		static GameObject Owner(Object obj)
-		{
-			return obj as GameObject ?? ((Component)obj).gameObject;
 		}
 	}
 
