@@ -61,12 +61,13 @@ public class StateManager
 		if  (currentState != null)
 		{
 			currentState.OnExit();
+			stateStack.Pop();
 		}
 		
 		//unwind the stack
 		while (stateStack.Count > 0)
 		{
-			// Every stacked state gets OnExit while unwinding, top first.
+			// Every state below the current one gets OnExit while unwinding, nearest first.
 			currentState = stateStack.Pop();
 			currentState.OnExit();
 		}

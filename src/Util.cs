@@ -8,9 +8,9 @@ public static class Util
     {
       for (int i = 0; i < stringToTrim.Length; ++i)
       {
-        // Remove(i) drops everything from the first match onward, so "ab-cd" with "-" gives "ab".
+        // Remove(i--, 1) drops the match alone and looks at the same index again, so "ab--cd" with "-" gives "abcd".
         if (stringToTrim[i] == c)
-          stringToTrim = stringToTrim.Remove(i);
+          stringToTrim = stringToTrim.Remove(i--, 1);
       }
     }
 

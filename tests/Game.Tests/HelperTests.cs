@@ -114,7 +114,7 @@ public class HelperTests : SceneTest
 		states.SetState(new Probe("loading"));
 		Assert.Single(states.GetStateStack());
 		Assert.Equal(new[] { "menu enter", "menu exit", "level enter", "level exit", "menu enter", "menu exit",
-			"level enter", "level exit", "level exit", "menu exit", "loading enter" }, Probe.calls);
+			"level enter", "level exit", "menu exit", "loading enter" }, Probe.calls);
 
 		states.PushState(new Pause());
 		Assert.Equal(0, Time.timeScale);
@@ -152,9 +152,9 @@ public class HelperTests : SceneTest
 	}
 
 	[Fact]
-	public void TrimCharactersCutsAtTheFirstGivenCharacter()
+	public void TrimCharactersRemovesEachGivenCharacter()
 	{
-		Assert.Equal("ab", Util.TrimCharacters("ab-cd_ef", "_-"));
+		Assert.Equal("abcdef", Util.TrimCharacters("ab--cd_ef", "_-"));
 		Assert.Equal("level", Util.TrimCharacters("level", "_-"));
 	}
 
